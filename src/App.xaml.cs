@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace GarmeRen
+{
+    public partial class App : Application
+    {
+    }
+}
